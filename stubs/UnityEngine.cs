@@ -15,7 +15,7 @@ namespace UnityEngine
 	/// </summary>
 	public static class Engine
 	{
-		public static List<GameObject> objects = new List<GameObject>();
+		internal static List<GameObject> objects = new List<GameObject>();
 
 		public static HashSet<KeyCode> heldKeys = new HashSet<KeyCode>();
 
