@@ -26,9 +26,9 @@ public static class Scene
 		managerObject.AddComponent<CLProgress>();
 		foreach (FieldInfo field in Scene.fields)
 		{
-			Type type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
-			object value = Make(type, field.Name);
-			if (field.FieldType.IsArray)
+			Type type = field.FieldType.GetElementType();
+			object value = (type == null) ? Make(field.FieldType, field.Name) : null;
+			if (type != null)
 			{
 				Array array = Array.CreateInstance(type, 10);
 				for (int j = 0; j < 10; j++)
