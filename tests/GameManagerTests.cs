@@ -199,28 +199,26 @@ public class GameManagerTests
 	[Fact]
 	public void SecondCameraCyclesTheVehiclesViews()
 	{
-		GameManager manager = Level(0, 0);
+		// Level 0 cycles the truck's pair of views; a later level with vehicle 2 cycles threecamera[6] and [7].
+		Cycle(Level(0, 0), 0, 1);
+		Cycle(Level(4, 2), 6, 7);
+	}
+
+	private static void Cycle(GameManager manager, int first, int second)
+	{
 		Array.ForEach(manager.threecamera, (Camera camera) => camera.gameObject.SetActive(value: false));
+		GameObject main = manager.maincamera.gameObject;
+		GameObject one = manager.threecamera[first].gameObject;
+		GameObject two = manager.threecamera[second].gameObject;
 		manager.secondcamera();
-		Assert.True(manager.threecamera[0].gameObject.activeSelf);
-		Assert.False(manager.maincamera.gameObject.activeSelf || manager.threecamera[1].gameObject.activeSelf);
+		Assert.True(one.activeSelf);
+		Assert.False(main.activeSelf || two.activeSelf);
 		manager.secondcamera();
-		Assert.True(manager.threecamera[1].gameObject.activeSelf);
-		Assert.False(manager.maincamera.gameObject.activeSelf || manager.threecamera[0].gameObject.activeSelf);
+		Assert.True(two.activeSelf);
+		Assert.False(main.activeSelf || one.activeSelf);
 		manager.secondcamera();
-		Assert.True(manager.maincamera.gameObject.activeSelf);
-		Assert.False(manager.threecamera[0].gameObject.activeSelf || manager.threecamera[1].gameObject.activeSelf);
-		manager = Level(4, 2);
-		Array.ForEach(manager.threecamera, (Camera camera) => camera.gameObject.SetActive(value: false));
-		manager.secondcamera();
-		Assert.True(manager.threecamera[6].gameObject.activeSelf);
-		Assert.False(manager.maincamera.gameObject.activeSelf || manager.threecamera[7].gameObject.activeSelf);
-		manager.secondcamera();
-		Assert.True(manager.threecamera[7].gameObject.activeSelf);
-		Assert.False(manager.threecamera[6].gameObject.activeSelf);
-		manager.secondcamera();
-		Assert.True(manager.maincamera.gameObject.activeSelf);
-		Assert.False(manager.threecamera[6].gameObject.activeSelf || manager.threecamera[7].gameObject.activeSelf);
+		Assert.True(main.activeSelf);
+		Assert.False(one.activeSelf || two.activeSelf);
 	}
 
 	[Fact]
