@@ -164,7 +164,7 @@ public class GameManager : MonoBehaviour
 
 	public void OnDestroy()
 	{
-		if ((bool)adView)
+		if (adView)
 		{
 			adView.Dispose();
 		}
