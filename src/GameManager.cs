@@ -237,20 +237,17 @@ public class GameManager : MonoBehaviour
 		// if a frozen panel stopped the previous scene.
 		Invoke("InstructionWindow", 2f);
 		Time.timeScale = 1f;
-		GameObject[] array = levels;
-		for (int j = 0; j < array.Length; j++)
+		foreach (GameObject levelobject in levels)
 		{
-			array[j].gameObject.SetActive(value: false);
+			levelobject.gameObject.SetActive(value: false);
 		}
-		GameObject[] array2 = player;
-		for (int j = 0; j < array2.Length; j++)
+		foreach (GameObject vehicle in player)
 		{
-			array2[j].gameObject.SetActive(value: false);
+			vehicle.gameObject.SetActive(value: false);
 		}
-		Camera[] array3 = rotatingcamera;
-		for (int j = 0; j < array3.Length; j++)
+		foreach (Camera camera in rotatingcamera)
 		{
-			array3[j].gameObject.SetActive(value: false);
+			camera.gameObject.SetActive(value: false);
 		}
 		// Each level branch sets the time limit in seconds, the spawn point positionarray[lvl] and
 		// the instruction text. Both the follow camera and the map marker must target the same
