@@ -323,9 +323,9 @@ public class GameManager : MonoBehaviour
 			maincanves.transform.GetChild(0).GetComponent<MapCanvasController>().playerTransform = player[gameplay.count].transform;
 			levels[4].gameObject.SetActive(value: true);
 			instructiontext.text = instruction[4];
-			for (int l = 2; l < levels[gamelevel].transform.childCount; l++)
+			for (int k = 2; k < levels[gamelevel].transform.childCount; k++)
 			{
-				levels[gamelevel].transform.GetChild(l).gameObject.SetActive(value: false);
+				levels[gamelevel].transform.GetChild(k).gameObject.SetActive(value: false);
 			}
 		}
 		if (lvl == 5)
@@ -340,9 +340,9 @@ public class GameManager : MonoBehaviour
 			maincanves.transform.GetChild(0).GetComponent<MapCanvasController>().playerTransform = player[gameplay.count].transform;
 			levels[5].gameObject.SetActive(value: true);
 			instructiontext.text = instruction[5];
-			for (int m = 2; m < levels[gamelevel].transform.childCount; m++)
+			for (int k = 2; k < levels[gamelevel].transform.childCount; k++)
 			{
-				levels[gamelevel].transform.GetChild(m).gameObject.SetActive(value: false);
+				levels[gamelevel].transform.GetChild(k).gameObject.SetActive(value: false);
 			}
 		}
 		if (lvl == 6)
@@ -357,9 +357,9 @@ public class GameManager : MonoBehaviour
 			maincanves.transform.GetChild(0).GetComponent<MapCanvasController>().playerTransform = player[gameplay.count].transform;
 			levels[6].gameObject.SetActive(value: true);
 			instructiontext.text = instruction[6];
-			for (int n = 2; n < levels[gamelevel].transform.childCount; n++)
+			for (int k = 2; k < levels[gamelevel].transform.childCount; k++)
 			{
-				levels[gamelevel].transform.GetChild(n).gameObject.SetActive(value: false);
+				levels[gamelevel].transform.GetChild(k).gameObject.SetActive(value: false);
 			}
 		}
 		if (lvl == 7)
@@ -374,9 +374,9 @@ public class GameManager : MonoBehaviour
 			maincanves.transform.GetChild(0).GetComponent<MapCanvasController>().playerTransform = player[gameplay.count].transform;
 			levels[7].gameObject.SetActive(value: true);
 			instructiontext.text = instruction[7];
-			for (int num = 2; num < levels[gamelevel].transform.childCount; num++)
+			for (int k = 2; k < levels[gamelevel].transform.childCount; k++)
 			{
-				levels[gamelevel].transform.GetChild(num).gameObject.SetActive(value: false);
+				levels[gamelevel].transform.GetChild(k).gameObject.SetActive(value: false);
 			}
 		}
 		if (lvl == 8)
@@ -391,9 +391,9 @@ public class GameManager : MonoBehaviour
 			maincamera.GetComponent<Utiltiy.VehicleCamera>().target = player[gameplay.count].transform;
 			maincanves.transform.GetChild(0).GetComponent<MapCanvasController>().playerTransform = player[gameplay.count].transform;
 			levels[8].gameObject.SetActive(value: true);
-			for (int num2 = 2; num2 < levels[gamelevel].transform.childCount; num2++)
+			for (int k = 2; k < levels[gamelevel].transform.childCount; k++)
 			{
-				levels[gamelevel].transform.GetChild(num2).gameObject.SetActive(value: false);
+				levels[gamelevel].transform.GetChild(k).gameObject.SetActive(value: false);
 			}
 		}
 		if (lvl == 9)
@@ -408,9 +408,9 @@ public class GameManager : MonoBehaviour
 			maincanves.transform.GetChild(0).GetComponent<MapCanvasController>().playerTransform = player[gameplay.count].transform;
 			levels[9].gameObject.SetActive(value: true);
 			instructiontext.text = instruction[9];
-			for (int num3 = 2; num3 < levels[gamelevel].transform.childCount; num3++)
+			for (int k = 2; k < levels[gamelevel].transform.childCount; k++)
 			{
-				levels[gamelevel].transform.GetChild(num3).gameObject.SetActive(value: false);
+				levels[gamelevel].transform.GetChild(k).gameObject.SetActive(value: false);
 			}
 		}
 		StartApp.StartAppWrapper.init();
