@@ -14,7 +14,7 @@ public class GameManager : MonoBehaviour
 
 	public AdViewTest Destroy;
 
-	private int i;
+	private int cameraview;
 
 	public int level;
 
@@ -820,8 +820,9 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Cycles views with i: 0 turns on the first extra camera and sets i to 2, 2 switches to the
-	/// second and sets i to 1, and 1 returns to the main camera and sets i to 0.
+	/// Cycles views with cameraview: 0 turns on the first extra camera and sets cameraview to 2, 2
+	/// switches to the second and sets cameraview to 1, and 1 returns to the main camera and sets
+	/// cameraview to 0.
 	/// </summary>
 	public void secondcamera()
 	{
@@ -829,100 +830,100 @@ public class GameManager : MonoBehaviour
 		// levels count 0 uses 2 and 3, count 1 uses 4 and 5, and count 2 uses 6 and 7.
 		if (lvl == 0)
 		{
-			if (i == 1)
+			if (cameraview == 1)
 			{
 				maincamera.gameObject.SetActive(value: true);
 				threecamera[0].gameObject.SetActive(value: false);
 				threecamera[1].gameObject.SetActive(value: false);
-				i = 0;
+				cameraview = 0;
 			}
-			else if (i == 0)
+			else if (cameraview == 0)
 			{
 				threecamera[0].gameObject.SetActive(value: true);
 				threecamera[1].gameObject.SetActive(value: false);
 				maincamera.gameObject.SetActive(value: false);
-				i = 2;
+				cameraview = 2;
 			}
-			else if (i == 2)
+			else if (cameraview == 2)
 			{
 				threecamera[1].gameObject.SetActive(value: true);
 				threecamera[0].gameObject.SetActive(value: false);
 				maincamera.gameObject.SetActive(value: false);
-				i = 1;
+				cameraview = 1;
 			}
 		}
 		else if (lvl == 1 || lvl == 2 || lvl == 3 || lvl == 4 || lvl == 5 || lvl == 6 || lvl == 7 || lvl == 8 || lvl == 9)
 		{
 			if (gameplay.count == 0)
 			{
-				if (i == 1)
+				if (cameraview == 1)
 				{
 					maincamera.gameObject.SetActive(value: true);
 					threecamera[2].gameObject.SetActive(value: false);
 					threecamera[3].gameObject.SetActive(value: false);
-					i = 0;
+					cameraview = 0;
 				}
-				else if (i == 0)
+				else if (cameraview == 0)
 				{
 					threecamera[2].gameObject.SetActive(value: true);
 					threecamera[3].gameObject.SetActive(value: false);
 					maincamera.gameObject.SetActive(value: false);
-					i = 2;
+					cameraview = 2;
 				}
-				else if (i == 2)
+				else if (cameraview == 2)
 				{
 					threecamera[3].gameObject.SetActive(value: true);
 					threecamera[2].gameObject.SetActive(value: false);
 					maincamera.gameObject.SetActive(value: false);
-					i = 1;
+					cameraview = 1;
 				}
 			}
 			if (gameplay.count == 1)
 			{
-				if (i == 1)
+				if (cameraview == 1)
 				{
 					maincamera.gameObject.SetActive(value: true);
 					threecamera[4].gameObject.SetActive(value: false);
 					threecamera[5].gameObject.SetActive(value: false);
-					i = 0;
+					cameraview = 0;
 				}
-				else if (i == 0)
+				else if (cameraview == 0)
 				{
 					threecamera[4].gameObject.SetActive(value: true);
 					threecamera[5].gameObject.SetActive(value: false);
 					maincamera.gameObject.SetActive(value: false);
-					i = 2;
+					cameraview = 2;
 				}
-				else if (i == 2)
+				else if (cameraview == 2)
 				{
 					threecamera[5].gameObject.SetActive(value: true);
 					threecamera[4].gameObject.SetActive(value: false);
 					maincamera.gameObject.SetActive(value: false);
-					i = 1;
+					cameraview = 1;
 				}
 			}
 			if (gameplay.count == 2)
 			{
-				if (i == 1)
+				if (cameraview == 1)
 				{
 					maincamera.gameObject.SetActive(value: true);
 					threecamera[6].gameObject.SetActive(value: false);
 					threecamera[7].gameObject.SetActive(value: false);
-					i = 0;
+					cameraview = 0;
 				}
-				else if (i == 0)
+				else if (cameraview == 0)
 				{
 					threecamera[6].gameObject.SetActive(value: true);
 					threecamera[7].gameObject.SetActive(value: false);
 					maincamera.gameObject.SetActive(value: false);
-					i = 2;
+					cameraview = 2;
 				}
-				else if (i == 2)
+				else if (cameraview == 2)
 				{
 					threecamera[7].gameObject.SetActive(value: true);
 					threecamera[6].gameObject.SetActive(value: false);
 					maincamera.gameObject.SetActive(value: false);
-					i = 1;
+					cameraview = 1;
 				}
 			}
 		}
