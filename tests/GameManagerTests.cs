@@ -9,7 +9,7 @@ using Xunit;
 
 public class GameManagerTests
 {
-	private const RigidbodyConstraints Frozen = (RigidbodyConstraints)126;
+	private const RigidbodyConstraints Frozen = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
 
 	/// <summary>
 	/// What the level and vehicle screens save, then the level scene built and its first frame run.
