@@ -141,7 +141,7 @@ public class GameManager : MonoBehaviour
 			adView.Dispose();
 		}
 		adView = new AdView("YOUR_PLACEMENT_ID", AdSize.BANNER_HEIGHT_50);
-		adView.Register(base.gameObject);
+		adView.Register(gameObject);
 		adView.AdViewDidLoad = delegate
 		{
 			UnityEngine.Debug.Log("Banner loaded.");
