@@ -461,7 +461,7 @@ public class GameManager : MonoBehaviour
 
 	/// <summary>
 	/// Cutscene step. Each Translate is a single jump scaled by one frame's deltaTime, not a
-	/// continuous move. After about 8.3 s it restores the main camera and controls, then releases
+	/// continuous move. After 7.9 s it restores the main camera and controls, then releases
 	/// the constraints set by freez().
 	/// </summary>
 	private IEnumerator mark()
